@@ -63,7 +63,7 @@ public class UserGuide : MonoBehaviour
             else if (index > 5)
             {
                 isFinish = 1;
-                PlayerPrefs.SetInt("isFinish", 1);
+                PlayerPrefs.SetInt("isFinish1", 1);
             }
         }
     }

@@ -10,14 +10,9 @@ public class GuideTests
     public void UserGuideOpensOnHint0Alone() => Assert.Equal("Hint0", new Level("UserGuide").Run());
 
     [Fact]
-    public void TimedModeOrAFinishedGuideShowsNoHint()
+    public void TimedModeShowsNoHint()
     {
         PlayerPrefs.SetString("GameMode", "Timed");
-        Assert.Equal("", new Level("UserGuide").Run());
-        Assert.Equal("", new Level("UserGuide1").Run());
-        PlayerPrefs.SetString("GameMode", "");
-        PlayerPrefs.SetInt("isFinish1", 1);
-        PlayerPrefs.SetInt("isFinish", 1);
         Assert.Equal("", new Level("UserGuide").Run());
         Assert.Equal("", new Level("UserGuide1").Run());
     }
@@ -53,6 +48,18 @@ public class GuideTests
         Assert.Equal("Hint0", level.Run());
         level.Guide.GetComponent<UserGuide>().SetIndex(0);
         Assert.Equal("Hint2", level.Run());
+    }
+
+    [Fact]
+    public void AGuideFinishedPastStep5StaysHiddenAndLeavesTheJoystickGuidesFlag()
+    {
+        Level level = new Level("UserGuide");
+        level.Run();
+        for (int step = 0; step <= 5; step++)
+            level.Guide.GetComponent<UserGuide>().SetIndex(step);
+        Assert.Equal("Hint6", level.Run());
+        Assert.Equal("", new Level("UserGuide").Run());
+        Assert.Equal(-1, PlayerPrefs.GetInt("isFinish", -1));
     }
 
     [Fact]
