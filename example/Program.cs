@@ -20,6 +20,7 @@ for (string line; (line = Console.ReadLine()) != null;)
         case ("wait", 1): seconds = n[0]; break;
         case ("press", 1): userGuide?.SetIndex((int)n[0]); break;
         case ("hide", 0): userGuide?.HideAllGuideObject(); break;
+        case ("park", 0): level.Guide.GetComponent<UserGuide1>()?.SetEnd(); break;
         case ("mode", _) when words.Length == 2: PlayerPrefs.SetString("GameMode", words[1]); level = new Level(guide); break;
         case ("restart", 0): level = new Level(guide); break;
         default: Console.WriteLine("unknown command: " + line); continue;

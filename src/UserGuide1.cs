@@ -85,6 +85,13 @@ public class UserGuide1 : MonoBehaviour {
     }
 
     /// <summary>
+    /// Marks the end reached (the car is parked); Update then ends the guide.
+    /// </summary>
+    public void SetEnd () {
+        isEnd = 1;
+    }
+
+    /// <summary>
     /// Keeps the right-stick hint up for 3 seconds, then swaps it for the parking hint unless the
     /// end was already reached.
     /// </summary>

@@ -82,16 +82,44 @@ public class GuideTests
         Assert.Equal("RightJoystick", level.Run());
     }
 
-    [Fact]
-    public void TurningKeepsRightStick3SecondsThenShowsParking()
+    private static Level DrivenAndTurned()
     {
         Level level = new Level("UserGuide1");
         level.Run();
         level.Move(2, 0);
         level.Run();
         level.Turn(30);
+        return level;
+    }
+
+    [Fact]
+    public void TurningKeepsRightStick3SecondsThenShowsParking()
+    {
+        Level level = DrivenAndTurned();
         Assert.Equal("RightJoystick", level.Run());
         Assert.Equal("RightJoystick", level.Run(2));
         Assert.Equal("ParkingPlace", level.Run(1));
+    }
+
+    [Fact]
+    public void ParkingEndsTheJoystickGuideForGood()
+    {
+        Level level = DrivenAndTurned();
+        level.Run();
+        Assert.Equal("ParkingPlace", level.Run(3));
+        level.Guide.GetComponent<UserGuide1>().SetEnd();
+        Assert.Equal("", level.Run());
+        Assert.Equal(1, PlayerPrefs.GetInt("isFinish", -1));
+        Assert.Equal("", new Level("UserGuide1").Run());
+    }
+
+    [Fact]
+    public void ParkingInsideTheWaitKeepsTheParkingHintHidden()
+    {
+        Level level = DrivenAndTurned();
+        level.Run();
+        level.Guide.GetComponent<UserGuide1>().SetEnd();
+        Assert.Equal("RightJoystick", level.Run());
+        Assert.Equal("", level.Run(3));
     }
 }
