@@ -94,7 +94,8 @@ public class UserGuide : MonoBehaviour
         foreach (Transform obj in GuideObject)
             obj.gameObject.SetActive(false);
         int index = getIndex();
-        GuideObject[index].gameObject.SetActive(true);
+        if (index < GuideObject.Length)
+            GuideObject[index].gameObject.SetActive(true);
     }
 
 

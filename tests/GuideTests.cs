@@ -44,10 +44,14 @@ public class GuideTests
     {
         Level level = new Level("UserGuide");
         level.Run();
-        level.Guide.GetComponent<UserGuide>().SetIndex(1);
+        UserGuide guide = level.Guide.GetComponent<UserGuide>();
+        guide.SetIndex(1);
         Assert.Equal("Hint0", level.Run());
-        level.Guide.GetComponent<UserGuide>().SetIndex(0);
+        guide.SetIndex(0);
         Assert.Equal("Hint2", level.Run());
+        for (int i = 6; i > 1; i--)
+            guide.SetIndex(i);
+        Assert.Equal("", level.Run());
     }
 
     [Fact]
