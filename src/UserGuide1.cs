@@ -20,9 +20,9 @@ public class UserGuide1 : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // FindChild searches only direct children, by exact name.
-        LeftJoystick = transform.gameObject.transform.FindChild("LeftJoystick");
-        RightJoystick = transform.gameObject.transform.FindChild("RightJoystick");
-        ParkingPlace = transform.gameObject.transform.FindChild("ParkingPlace");
+        LeftJoystick = transform.FindChild("LeftJoystick");
+        RightJoystick = transform.FindChild("RightJoystick");
+        ParkingPlace = transform.FindChild("ParkingPlace");
 
         CarPosition = PlayerCar.transform.position;
         CarRotation = PlayerCar.transform.rotation;
